@@ -6,7 +6,6 @@ namespace IMServeLib
     /// These values cross COM as int and must match the native component's numbering; changing a
     /// number changes its meaning on the other side.
     /// </summary>
-    [TypeIdentifier("8df8c9b3-ff3e-40f7-a759-4b7432ec8da7", "IMServeLib.BurnError")]
     [Guid("42120E95-4C34-4D12-BD3C-F90EE223B4D5")]
     public enum BurnError : int
     {
@@ -18,7 +17,6 @@ namespace IMServeLib
         BER_Cancelled = 5,
     }
 
-    [TypeIdentifier("8df8c9b3-ff3e-40f7-a759-4b7432ec8da7", "IMServeLib.BurnStatus")]
     [Guid("CD05B98F-5CE7-4E45-A752-33596D1032D8")]
     public enum BurnStatus : int
     {
@@ -32,7 +30,6 @@ namespace IMServeLib
         BS_Finalizing = 4,
     }
 
-    [TypeIdentifier("8df8c9b3-ff3e-40f7-a759-4b7432ec8da7", "IMServeLib.DeviceType")]
     [Guid("D66AF999-DD38-49B1-B8E5-29F6ADF2D831")]
     public enum DeviceType : int
     {
@@ -41,7 +38,6 @@ namespace IMServeLib
         DT_UsbDrive = 2,
     }
 
-    [TypeIdentifier("8df8c9b3-ff3e-40f7-a759-4b7432ec8da7", "IMServeLib.ProductInfo")]
     [Guid("55C7EAEE-686C-4666-A995-168DF9BF2A43")]
     public enum ProductInfo : int
     {
