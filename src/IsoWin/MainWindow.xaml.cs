@@ -372,7 +372,8 @@ namespace IsoWin
                 // Turns off the buttons that need a selection, since the list is emptied below.
                 MountedIsoSelected(false);
                 Utility.IMEngine.DismountAllIso();
-                // Only the local list is cleared; no flush follows, unlike single unmount.
+                // Flushed like single unmount, so the ISOs stay unmounted after a restart.
+                Utility.IMEngine.FlushSettings();
                 mMountedISOCollection.Clear();
             }
         }
