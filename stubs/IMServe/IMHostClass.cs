@@ -249,6 +249,7 @@ namespace IMServe
             FileInfo iso = new FileInfo(isoName);
             if (FreeSpace(device.Path) < iso.Length)
                 return BurnError.BER_NoSpace;
+            // A folder needs no formatting and nothing in it is erased: the stage is only reported.
             if (device.Type == DeviceType.DT_UsbDrive)
                 mBurnStatus = BurnStatus.BS_Formatting;
 
