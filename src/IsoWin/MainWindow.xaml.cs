@@ -86,9 +86,17 @@ namespace IsoWin
                 while (true)
                 {
                     // Up to five attempts with a one-second pause between them (MaxRetry 4, 3, 2,
-                    // 1, 0), so about four seconds at most. An exception here jumps to the catch
-                    // below, skipping the lists, button states and timer.
-                    mIM = (IMServeLib.IMHost)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("99D3C325-9FE9-429A-AFFE-93324591DB54")));
+                    // 1, 0), so about four seconds at most. Creation throws while the engine is not
+                    // available; only the last attempt's exception jumps to the catch below.
+                    try
+                    {
+                        mIM = (IMServeLib.IMHost)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("99D3C325-9FE9-429A-AFFE-93324591DB54")));
+                    }
+                    catch (Exception)
+                    {
+                        if (0 == MaxRetry)
+                            throw;
+                    }
 
                     if (null != mIM || 0 == MaxRetry)
                         break;
@@ -168,6 +176,12 @@ namespace IsoWin
             {
                 Utility.LogLine("MainWindow Constructor.  exception: " + ex.Message);
                 Utility.LogLine("MainWindow Constructor.  exception: " + ex.StackTrace);
+                // Without a started engine every handler would fail, so the program ends here.
+                if (Utility.IMEngine == null)
+                {
+                    System.Windows.Forms.MessageBox.Show(ex.Message, IsoWin.Resources.Resources.str_error, System.Windows.Forms.MessageBoxButtons.OK);
+                    Environment.Exit(1);
+                }
             }
 
         }
@@ -595,9 +609,10 @@ namespace IsoWin
                         Process.Start(startInfo); 
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    Utility.LogLine("Open mounted ISO.  exception: " + ex.Message);
+                    System.Windows.Forms.MessageBox.Show(ex.Message, IsoWin.Resources.Resources.str_error, System.Windows.Forms.MessageBoxButtons.OK);
                 }
             } 
         }
