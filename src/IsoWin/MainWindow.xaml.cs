@@ -497,9 +497,9 @@ namespace IsoWin
             index = listView_automountfolders.SelectedIndex;
             if (index != -1)
             {
-                WatchedFolderObject misoObject = (WatchedFolderObject)listView_automountfolders.SelectedItems[0];
+                WatchedFolderObject wfoObject = (WatchedFolderObject)listView_automountfolders.SelectedItems[0];
 
-                Utility.IMEngine.RescanWatchFolder(misoObject.Name);
+                Utility.IMEngine.RescanWatchFolder(wfoObject.Name);
                 OnTimedEvent(null, null);
             }
         }
