@@ -266,11 +266,10 @@ namespace IsoWin
                                        }
                                    }));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Errors are dropped so the finally block still re-enables the timer and polling
                 // continues.
-                String msg = ex.Message;
             }
             finally
             {
@@ -443,10 +442,9 @@ namespace IsoWin
             }
 
             System.Windows.Forms.FolderBrowserDialog folderDialog = new System.Windows.Forms.FolderBrowserDialog();
-            string foldername = "";
 
             // An empty SelectedPath lets the dialog start at its default location.
-            folderDialog.SelectedPath = foldername;
+            folderDialog.SelectedPath = "";
             System.Windows.Forms.DialogResult result = folderDialog.ShowDialog();
             if (result == System.Windows.Forms.DialogResult.OK)
             {
